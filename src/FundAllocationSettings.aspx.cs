@@ -80,7 +80,7 @@ public partial class PaymentGateway_FundAllocationSettings : FT.PaymentGateway.B
                     }
                     else if (!Session["SessionID"].ToString().Trim().Equals(FT.iNetNet.CommonMethods.GetSessionId(strDealerID, strGroupID, 0).ToString().Trim()))
                     {
-                        LogWriter.WriteLog("FundAllocation.aspx", "GetDealerCodeDetails", "Key is not passed", "PG");
+                        LogWriter.WriteLog("FundAllocation.aspx", "GetDealerCodeDetails", "Invalid Key passed", "PG");
                         lblText.InnerHtml = "Invalid Key passed";
                         loginFlag = string.Empty;
                     }
@@ -126,14 +126,6 @@ public partial class PaymentGateway_FundAllocationSettings : FT.PaymentGateway.B
                 LogWriter.WriteLog("FundAllocation.aspx", "GetDealerCodeDetails", "Product is not passed", "PG");
                 lblText.InnerHtml = "Product is not passed";
                 loginFlag = string.Empty;
-            }
-            // Any non-empty UserID resets the flag to "Success" here, so a failure found in the
-            // later checks (group, key, dealer code, group code, manager) is overridden and the
-            // page still binds; only a missing Product with a missing UserID, or an exception,
-            // yields "".
-            if (strDealerID.Length > 0)
-            {
-                loginFlag = "Success";
             }
         }
         catch (Exception ex)
