@@ -154,13 +154,12 @@ public partial class PaymentGateway_FundAllocationSettings : FT.PaymentGateway.B
             int TotalCount = 0;
             string Exception = "";
             DataFetcher dfFetcher = new DataFetcher(GenericConfigManager.PG_CONN_STRING);
-            DataTable dt = new DataTable();
 
             // The priority list is read for the current UserID and GroupId, with 'Y' passed as the
             // second argument. Both session values are quote-doubled through SqlQuote before they
             // are inlined.
             strSQL = "Exec stp_GetPGPrioritySettings '" + SqlQuote(Convert.ToString(Session["UserID"])) + "', 'Y', '" + SqlQuote(Session["GroupId"].ToString()) + "'";
-            dt = dfFetcher.ExecuteTable(strSQL, ref TotalCount, ref Exception, 0);
+            DataTable dt = dfFetcher.ExecuteTable(strSQL, ref TotalCount, ref Exception, 0);
             dfFetcher.CloseConnection();
             gvFASettings.DataSource = dt;
             gvFASettings.DataBind();
@@ -273,8 +272,7 @@ public partial class PaymentGateway_FundAllocationSettings : FT.PaymentGateway.B
                 {
                     // Header cell text is used as the lookup key and is replaced with its
                     // culture-specific name.
-                    string disphead = ResourceManager.GetCultureSpecificNames(e.Row.Cells[iCol].Text);
-                    e.Row.Cells[iCol].Text = disphead;
+                    e.Row.Cells[iCol].Text = ResourceManager.GetCultureSpecificNames(e.Row.Cells[iCol].Text);
                 }
                 break;
         }
@@ -290,8 +288,7 @@ public partial class PaymentGateway_FundAllocationSettings : FT.PaymentGateway.B
             DataFetcher dfFetcher = new DataFetcher(GenericConfigManager.PG_CONN_STRING);
            
             string productCode = "";
-            DataTable priorityTable = new DataTable();
-            priorityTable = (DataTable)Session["PriorityTable"];
+            DataTable priorityTable = (DataTable)Session["PriorityTable"];
             // Rows are read in their current session order, so their position in the table sets
             // the priority that is saved.
             for (int count = 0; count < priorityTable.Rows.Count; count++)
