@@ -225,7 +225,7 @@ public partial class PaymentGateway_FundAllocationSettings : FT.PaymentGateway.B
                         if (RowNoClicked == (dt.Rows.Count - 1))
                         {
                             Type cstype = this.GetType();
-                            Page.ClientScript.RegisterClientScriptBlock(cstype, "ProfileUp", "<script language='javascript'>showModalPopup('" + hidErrMsgTitle.Value + "', 'Product cannot be moved down from the current position', null);</script>");
+                            Page.ClientScript.RegisterClientScriptBlock(cstype, "ProfileDown", "<script language='javascript'>showModalPopup('" + hidErrMsgTitle.Value + "', 'Product cannot be moved down from the current position', null);</script>");
                             return;
                         }
                         SwitchRows(dt, RowNoClicked, RowNoClicked + 1);
