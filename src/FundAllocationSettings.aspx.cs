@@ -152,14 +152,14 @@ public partial class PaymentGateway_FundAllocationSettings : FT.PaymentGateway.B
         {
             string strSQL = "";
             int TotalCount = 0;
-            string Exception = "";
+            string strException = "";
             DataFetcher dfFetcher = new DataFetcher(GenericConfigManager.PG_CONN_STRING);
 
             // The priority list is read for the current UserID and GroupId, with 'Y' passed as the
             // second argument. Both session values are quote-doubled through SqlQuote before they
             // are inlined.
             strSQL = "Exec stp_GetPGPrioritySettings '" + SqlQuote(Convert.ToString(Session["UserID"])) + "', 'Y', '" + SqlQuote(Session["GroupId"].ToString()) + "'";
-            DataTable dt = dfFetcher.ExecuteTable(strSQL, ref TotalCount, ref Exception, 0);
+            DataTable dt = dfFetcher.ExecuteTable(strSQL, ref TotalCount, ref strException, 0);
             dfFetcher.CloseConnection();
             gvFASettings.DataSource = dt;
             gvFASettings.DataBind();
@@ -284,7 +284,7 @@ public partial class PaymentGateway_FundAllocationSettings : FT.PaymentGateway.B
         {
             string strSQL = "";
             int TotalCount = 0;
-            string Exception = "";
+            string strException = "";
             DataFetcher dfFetcher = new DataFetcher(GenericConfigManager.PG_CONN_STRING);
            
             string productCode = "";
@@ -308,17 +308,17 @@ public partial class PaymentGateway_FundAllocationSettings : FT.PaymentGateway.B
             }
 
             strSQL = " Exec stp_InsertPGPrioritySettings '" + SqlQuote(Convert.ToString(Session["UserID"])) + "', '" + SqlQuote(Convert.ToString(Session["GroupId"])) + "', '" + SqlQuote(productCode) + "'";
-            dfFetcher.ExecuteScalar(strSQL, ref TotalCount, ref Exception);
+            dfFetcher.ExecuteScalar(strSQL, ref TotalCount, ref strException);
             dfFetcher.CloseConnection();
 
             // TotalCount is the success signal here: zero is shown as saved, and any other value
-            // is shown as an error with the Exception text logged.
+            // is shown as an error with the error text logged.
             if (TotalCount == 0)
                 lblText.InnerHtml = "<font color='green'>Priority Settings updated successfully</font>";
             else
             {
                 lblText.InnerHtml = "<font color='red'>Error occurred, while updating Priority Settings</font>";
-                LogWriter.WriteLog("FundAllocationSettings.aspx", "btnSubmit_Click", Exception, "PG");
+                LogWriter.WriteLog("FundAllocationSettings.aspx", "btnSubmit_Click", strException, "PG");
             }
         }
         catch (Exception ex)
